@@ -763,6 +763,7 @@ namespace AnalizaSprzedazy
             this.mnRodzaj.Name = "mnRodzaj";
             this.mnRodzaj.Size = new System.Drawing.Size(153, 22);
             this.mnRodzaj.Text = "&1 Rodzaj";
+            this.mnRodzaj.Click += new System.EventHandler(this.SortList);
             // 
             // mnSymbol
             // 

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using ADODB;
-
 using KJReport_4_8;
 
 using Microsoft.Win32;
@@ -757,14 +755,15 @@ namespace AnalizaSprzedazy {
 
 			if(m_bRozbicieNaLata) {
 				// One column is added per year or per month from m_DataOd up to m_DataDo
-				// inclusive. GetData fills exactly m_DynamicColumns slots, so these loops must
-				// match the period loop there. Example: 15 Jan to 10 Mar gives 3 month columns.
+				// inclusive; after the first, each period starts on the 1st, as in the period
+				// loop of GetData, which fills exactly m_DynamicColumns slots. Example: 15 Jan to
+				// 10 Mar gives 3 month columns.
 				while(tmpData <= m_DataDo) {
 					col = new DataColumn("w_DynCol" + m_DynamicColumns.ToString(), System.Type.GetType("System.Decimal"));
 					col.Caption = @"Rozchód - " + tmpData.Year.ToString("0000");
 					tableView.Table.Columns.Add(col);
 					m_DynamicColumns++;
-					tmpData = tmpData.AddYears(1);
+					tmpData = tmpData.AddDays(1 - tmpData.DayOfYear).AddYears(1);
 				}
 			} else {
 				while(tmpData <= m_DataDo) {
@@ -772,7 +771,7 @@ namespace AnalizaSprzedazy {
 					col.Caption = @"Rozchód - " + DataInterface.RomeNameOfMonth(tmpData.Month) + " " + tmpData.Year.ToString("0000");
 					tableView.Table.Columns.Add(col);
 					m_DynamicColumns++;
-					tmpData = tmpData.AddMonths(1);
+					tmpData = tmpData.AddDays(1 - tmpData.Day).AddMonths(1);
 				}
 			}
 

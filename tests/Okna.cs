@@ -1,0 +1,104 @@
+extern alias Program;
+
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Program::AnalizaSprzedazy;
+using Program::System.Data.OleDb;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// Helpers for driving the program's windows: the sample database's connection, the controls
+	/// of a form by name, and the handling of a modal window while its caller waits.
+	/// </summary>
+	static class Okna
+	{
+		public static OleDbConnection Polaczenie()
+		{
+			Configuration config = ConfigurationManager.OpenExeConfiguration( typeof( frmMain ).Assembly.Location );
+			OleDbConnection polaczenie = new OleDbConnection( config.AppSettings.Settings["Polaczenie"].Value );
+			polaczenie.Open();
+			return polaczenie;
+		}
+
+		public static void CzyscRejestr()
+		{
+			Registry.CurrentUser.DeleteSubKeyTree( DataInterface.AppRegistryPath, false );
+		}
+
+		public static T Kontrolka<T>( Control okno, string nazwa ) where T : Control
+		{
+			return (T) okno.Controls.Find( nazwa, true ).Single();
+		}
+
+		public static ToolStripMenuItem Menu( Form okno, string nazwa )
+		{
+			return (ToolStripMenuItem) okno.MainMenuStrip.Items.Find( nazwa, true ).Single();
+		}
+
+		/// <summary>
+		/// Runs otworz, which shows a modal window of type T, and hands that window to obsluz once
+		/// it is shown; obsluz must close it.
+		/// </summary>
+		public static void Modalne<T>( Action otworz, Action<T> obsluz ) where T : Form
+		{
+			Exception blad = null;
+			bool obsluzone = false;
+			Timer timer = new Timer();
+
+			timer.Interval = 50;
+			timer.Tick += ( s, e ) =>
+			{
+				T okno = Application.OpenForms.OfType<T>().FirstOrDefault( f => f.Visible );
+				if ( okno == null || obsluzone )
+				{
+					return;
+				}
+				obsluzone = true;
+				timer.Stop();
+				try
+				{
+					obsluz( okno );
+				}
+				catch ( Exception ex )
+				{
+					blad = ex;
+					okno.Close();
+				}
+			};
+			timer.Start();
+			otworz();
+			timer.Dispose();
+			if ( blad != null )
+			{
+				throw new Exception( "Modal " + typeof( T ).Name, blad );
+			}
+			if ( !obsluzone )
+			{
+				throw new Exception( typeof( T ).Name + " was not shown" );
+			}
+		}
+
+		/// <summary>
+		/// Pumps messages until warunek holds, for at most 20 seconds.
+		/// </summary>
+		public static void Czekaj( Func<bool> warunek )
+		{
+			DateTime koniec = DateTime.Now.AddSeconds( 20 );
+			while ( !warunek() )
+			{
+				if ( DateTime.Now > koniec )
+				{
+					throw new TimeoutException();
+				}
+				Application.DoEvents();
+				System.Threading.Thread.Sleep( 10 );
+			}
+		}
+	}
+}

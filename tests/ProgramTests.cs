@@ -1,0 +1,76 @@
+extern alias Program;
+
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Dalrilin;
+using Microsoft.Win32;
+using Program::AnalizaSprzedazy;
+using Xunit;
+
+namespace Tests
+{
+	public class ProgramTests
+	{
+		[Fact]
+		public void MiesiacePodpisaneSaCyframiRzymskimi()
+		{
+			Assert.Equal( new[] { "I", "IV", "IX", "XII" },
+				new[] { DataInterface.RomeNameOfMonth( 1 ), DataInterface.RomeNameOfMonth( 4 ), DataInterface.RomeNameOfMonth( 9 ), DataInterface.RomeNameOfMonth( 12 ) } );
+		}
+
+		[Fact]
+		public void TekstDoSchowkaMaNaglowkiIWierszeWidokuBezPominietejKolumny()
+		{
+			DataTable tabela = new DataTable( "tabela" );
+			tabela.Columns.Add( "w_Id", typeof( int ) );
+			tabela.Columns.Add( "w_Symbol", typeof( string ) );
+			tabela.Columns.Add( "w_Ilosc", typeof( decimal ) );
+			tabela.Rows.Add( 1, "B", 2.5m );
+			tabela.Rows.Add( 2, "A", 1m );
+			tabela.Rows.Add( 3, "C", 3m );
+			GridView grid = new GridView();
+			grid.DataSource = new DataView( tabela );
+			DataGridTableStyle styl = new DataGridTableStyle();
+			styl.MappingName = "tabela";
+			foreach ( string[] kolumna in new[] { new[] { "w_Id", "" }, new[] { "w_Symbol", "Symbol" }, new[] { "w_Ilosc", "Ilość" } } )
+			{
+				DataGridTextBoxColumn stylKolumny = new DataGridTextBoxColumn();
+				stylKolumny.MappingName = kolumna[0];
+				stylKolumny.HeaderText = kolumna[1];
+				styl.GridColumnStyles.Add( stylKolumny );
+			}
+			grid.TableStyles.Add( styl );
+			grid.dataView.Sort = "w_Symbol DESC";
+			grid.dataView.RowFilter = "w_Id <> 3";
+
+			Assert.Equal( "Symbol\tIlość\r\nB\t" + 2.5m + "\r\nA\t" + 1m + "\r\n", DataInterface.TableToString( grid, "w_Id" ) );
+		}
+
+		[Fact]
+		public void UstawieniaWydrukuWracajaZRejestru()
+		{
+			Okna.CzyscRejestr();
+			using ( frmParametry okno = new frmParametry() )
+			{
+				okno.Show();
+				Assert.True( Okna.Kontrolka<CheckBox>( okno, "chSymbol" ).Checked );
+				Assert.False( Okna.Kontrolka<CheckBox>( okno, "chRozchod2" ).Checked );
+				Assert.True( Okna.Kontrolka<RadioButton>( okno, "rbPion" ).Checked );
+				Okna.Kontrolka<CheckBox>( okno, "chSymbol" ).Checked = false;
+				Okna.Kontrolka<CheckBox>( okno, "chRozchod2" ).Checked = true;
+				Okna.Kontrolka<RadioButton>( okno, "rbPoziom" ).Checked = true;
+				Okna.Kontrolka<Button>( okno, "cmdOK" ).PerformClick();
+			}
+			using ( frmParametry okno = new frmParametry() )
+			{
+				okno.Show();
+				Assert.False( Okna.Kontrolka<CheckBox>( okno, "chSymbol" ).Checked );
+				Assert.True( Okna.Kontrolka<CheckBox>( okno, "chRozchod2" ).Checked );
+				Assert.True( Okna.Kontrolka<CheckBox>( okno, "chNazwa" ).Checked );
+				Assert.True( Okna.Kontrolka<RadioButton>( okno, "rbPoziom" ).Checked );
+				Assert.False( Okna.Kontrolka<RadioButton>( okno, "rbPion" ).Checked );
+			}
+		}
+	}
+}

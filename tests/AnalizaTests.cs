@@ -5,6 +5,9 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Dalrilin;
+using System.Drawing.Printing;
+using KJReport_4_8;
+using Microsoft.Win32;
 using Program::AnalizaSprzedazy;
 using Program::System.Data.OleDb;
 using Xunit;
@@ -60,6 +63,131 @@ namespace Tests
 				Assert.Equal( ( 29m ).ToString( "0.000" ), Razem( okno, "lRozchod" ) );
 				Assert.Equal( ( 72m ).ToString( "0.000" ), Razem( okno, "lPrzychod" ) );
 				Assert.Equal( ( 217m ).ToString( "0.000" ), Razem( okno, "lStanBiezacy" ) );
+			}
+		}
+	
+		[Fact]
+		public void MagazynIKontrahentZawezajaRozchod()
+		{
+			string[] kolumny = { "w_StanPoczatkowy", "w_DynCol0", "w_DynCol1", "w_DynCol2", "w_Rozchod", "w_Przychod", "w_StanBiezacy" };
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ), magazyn: 1 ) )
+			{
+				Assert.Equal( new decimal[] { 104, 5, 7, 0, 12, 50, 142 }, Liczby( Wiersz( okno, "T-001" ), kolumny ) );
+			}
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ), kontrahenci: "kh__Kontrahent.kh_Id IN (1)" ) )
+			{
+				Assert.Equal( new decimal[] { 5, 0, 0, 5 }, Liczby( Wiersz( okno, "T-001" ), "w_DynCol0", "w_DynCol1", "w_DynCol2", "w_Rozchod" ) );
+			}
+		}
+
+		[Fact]
+		public void OkresOdPolowyRokuMaKolumneKazdegoRoku()
+		{
+			using ( frmMain okno = Otworz( new DateTime( 2023, 6, 15 ), new DateTime( 2024, 3, 1 ), naLata: true ) )
+			{
+				Assert.Equal( new decimal[] { 6, 22, 28 }, Liczby( Wiersz( okno, "T-001" ), "w_DynCol0", "w_DynCol1", "w_Rozchod" ) );
+				Assert.Equal( "Rozchód - 2024", Okna.Kontrolka<GridView>( okno, "myResultGrid" ).TableStyles[0].GridColumnStyles["w_DynCol1"].HeaderText );
+			}
+		}
+
+		[Fact]
+		public void MenuUporzadkujSortujeListeTakzeWgKolumnyMiesiaca()
+		{
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				GridView grid = Okna.Kontrolka<GridView>( okno, "myResultGrid" );
+				Assert.Equal( "K-001", grid.dataView[0]["w_Symbol"] );
+				Okna.Menu( okno, "mnNazwa" ).PerformClick();
+				Assert.Equal( "Czekolada", grid.dataView[0]["w_Nazwa"] );
+				Okna.Menu( okno, "mnMalejaco" ).PerformClick();
+				Assert.Equal( "Zestaw prezentowy", grid.dataView[0]["w_Nazwa"] );
+				Okna.Menu( okno, "mnDynCol1" ).PerformClick();
+				Assert.Equal( new[] { "T-001", "T-003" }, new[] { grid.dataView[0]["w_Symbol"], grid.dataView[1]["w_Symbol"] } );
+				Assert.True( Okna.Menu( okno, "mnDynCol1" ).Checked );
+				Assert.False( Okna.Menu( okno, "mnNazwa" ).Checked );
+				Assert.True( Okna.Menu( okno, "mnMalejaco" ).Checked );
+			}
+		}
+
+		[Fact]
+		public void FiltrZawezaListeISumyAUsuniecieGoPrzywraca()
+		{
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				GridView grid = Okna.Kontrolka<GridView>( okno, "myResultGrid" );
+				Okna.Modalne<frmFilter>( () => Okna.Menu( okno, "mnFilter" ).PerformClick(), filtr =>
+				{
+					filtr.txtSymbol.Text = "T-00";
+					filtr.txtNazwa.Text = "ok";
+					Okna.Kontrolka<Button>( filtr, "cmdOK" ).PerformClick();
+				} );
+				Assert.Equal( "T-002", Assert.Single( grid.dataView.Cast<DataRowView>() )["w_Symbol"] );
+				Assert.Equal( ( 40m ).ToString( "0.000" ), Razem( okno, "lStanPoczatkowy" ) );
+				Assert.Equal( ( 10m ).ToString( "0.000" ), Razem( okno, "lRozchod" ) );
+
+				Okna.Menu( okno, "mnDeleteFilter" ).PerformClick();
+				Assert.Equal( 6, grid.dataView.Count );
+				Assert.Equal( ( 174m ).ToString( "0.000" ), Razem( okno, "lStanPoczatkowy" ) );
+			}
+		}
+
+		[Fact]
+		public void KopiujDajeListeWBiezacejKolejnosci()
+		{
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				Okna.Menu( okno, "mnKopiuj" ).PerformClick();
+				string[] wiersze = Clipboard.GetText().Split( new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries );
+				Assert.Equal( "Symbol\tNazwa\tStan początkowy\tRozchód - I 2024\tRozchód - II 2024\tRozchód - III 2024\tRozchód-razem\tPrzychód\tStan bieżący", wiersze[0] );
+				Assert.Equal( 7, wiersze.Length );
+				Assert.StartsWith( "K-001\tZestaw prezentowy\t", wiersze[1] );
+			}
+		}
+
+		[Fact]
+		public void PodgladWydrukuPokazujeKolumnyZUstawien()
+		{
+			Okna.CzyscRejestr();
+			RegistryKey klucz = Registry.CurrentUser.CreateSubKey( DataInterface.AppRegistryPath + @"\Parametry\Wydruk" );
+			klucz.SetValue( "Nazwa", 0 );
+			klucz.SetValue( "Rozchod2", 1 );
+			klucz.SetValue( "OrientacjaPozioma", 1 );
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				ReportDocument raport = null;
+				Okna.Modalne<PrintPreviewDialog>( () => Okna.Menu( okno, "mnPrintPreview" ).PerformClick(), podglad =>
+				{
+					raport = (ReportDocument) podglad.Document;
+					podglad.Close();
+				} );
+				Assert.Equal( new[] { "Symbol", "Stan pocz.", " II 2024", "Rozchód-razem", "Przychód", "Stan bieżący" },
+					raport.Columns.Where( c => c.Visible ).Select( c => c.Name ) );
+				Assert.True( raport.DefaultPageSettings.Landscape );
+				PreviewPrintController strony = new PreviewPrintController();
+				raport.PrintController = strony;
+				raport.Print();
+				Assert.Single( strony.GetPreviewPageInfo() );
+			}
+		}
+
+		[Fact]
+		public void RozmiarOknaWysokoscWierszaISzerokoscKolumnyWracajaZRejestru()
+		{
+			Okna.CzyscRejestr();
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				GridView grid = Okna.Kontrolka<GridView>( okno, "myResultGrid" );
+				okno.Size = new System.Drawing.Size( 820, 530 );
+				grid.RowHeight = 31;
+				grid.TableStyles[0].GridColumnStyles["w_Nazwa"].Width = 222;
+				okno.Close();
+			}
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				GridView grid = Okna.Kontrolka<GridView>( okno, "myResultGrid" );
+				Assert.Equal( new System.Drawing.Size( 820, 530 ), okno.Size );
+				Assert.Equal( 31, grid.RowHeight );
+				Assert.Equal( 222, grid.TableStyles[0].GridColumnStyles["w_Nazwa"].Width );
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 extern alias Program;
 
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using System.Windows.Forms;
@@ -38,7 +39,19 @@ namespace Tests
 
 		public static ToolStripMenuItem Menu( Form okno, string nazwa )
 		{
-			return (ToolStripMenuItem) okno.MainMenuStrip.Items.Find( nazwa, true ).Single();
+			return Pozycje( okno.MainMenuStrip.Items ).Single( p => p.Name == nazwa );
+		}
+
+		static IEnumerable<ToolStripMenuItem> Pozycje( ToolStripItemCollection pozycje )
+		{
+			foreach ( ToolStripMenuItem pozycja in pozycje.OfType<ToolStripMenuItem>() )
+			{
+				yield return pozycja;
+				foreach ( ToolStripMenuItem podrzedna in Pozycje( pozycja.DropDownItems ) )
+				{
+					yield return podrzedna;
+				}
+			}
 		}
 
 		/// <summary>

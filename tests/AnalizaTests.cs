@@ -25,8 +25,7 @@ namespace Tests
 			OleDbConnection polaczenie = Okna.Polaczenie();
 			frmMain okno = new frmMain( ref polaczenie, od, @do, typyDok, "FS, PA", "", "", kontrahenci, 0, 0, magazyn, naLata );
 			okno.Show();
-			GridView grid = Okna.Kontrolka<GridView>( okno, "myResultGrid" );
-			Okna.Czekaj( () => grid.dataView.Count > 0 );
+			Okna.Czekaj( () => Okna.Gotowa( okno ) );
 			return okno;
 		}
 

@@ -3,6 +3,8 @@ extern alias Program;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Data;
+using Dalrilin;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -21,8 +23,7 @@ namespace Tests
 	{
 		public static OleDbConnection Polaczenie()
 		{
-			Configuration config = ConfigurationManager.OpenExeConfiguration( typeof( frmMain ).Assembly.Location );
-			OleDbConnection polaczenie = new OleDbConnection( config.AppSettings.Settings["Polaczenie"].Value );
+			OleDbConnection polaczenie = new OleDbConnection( ConfigurationManager.AppSettings["Polaczenie"] );
 			polaczenie.Open();
 			return polaczenie;
 		}
@@ -58,7 +59,7 @@ namespace Tests
 		/// Runs otworz, which shows a modal window of type T, and hands that window to obsluz once
 		/// it is shown; obsluz must close it.
 		/// </summary>
-		public static void Modalne<T>( Action otworz, Action<T> obsluz ) where T : Form
+		public static void Modalne<T>( Action otworz, Action<T> obsluz, Func<T, bool> ktore = null ) where T : Form
 		{
 			Exception blad = null;
 			bool obsluzone = false;
@@ -67,7 +68,7 @@ namespace Tests
 			timer.Interval = 50;
 			timer.Tick += ( s, e ) =>
 			{
-				T okno = Application.OpenForms.OfType<T>().FirstOrDefault( f => f.Visible );
+				T okno = Application.OpenForms.OfType<T>().FirstOrDefault( f => f.Visible && ( ktore == null || ktore( f ) ) );
 				if ( okno == null || obsluzone )
 				{
 					return;
@@ -95,6 +96,29 @@ namespace Tests
 			{
 				throw new Exception( typeof( T ).Name + " was not shown" );
 			}
+		}
+
+		/// <summary>
+		/// Whether a list window has its rows: loading fills the grid and ends by hiding the wait
+		/// panel, with no message pumped after that.
+		/// </summary>
+		public static bool Gotowa( Form lista )
+		{
+			return Kontrolka<GridView>( lista, "myResultGrid" ).Count > 0 && !Kontrolka<Panel>( lista, "panelWait" ).Visible;
+		}
+
+		/// <summary>
+		/// Ticks the rows of a list window (frmTowary, frmKontrahenci) whose column holds one of the
+		/// values, then confirms the choice with Wybierz.
+		/// </summary>
+		public static void Wybierz( Form lista, string kolumna, params string[] wartosci )
+		{
+			GridView grid = Kontrolka<GridView>( lista, "myResultGrid" );
+			foreach ( DataRowView wiersz in grid.dataView )
+			{
+				wiersz["w_IsSelect"] = wartosci.Contains( (string) wiersz[kolumna] ) ? 1 : 0;
+			}
+			Menu( lista, "mnWybierz" ).PerformClick();
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ extern alias Program;
 
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Dalrilin;
 using Microsoft.Win32;
@@ -45,6 +46,18 @@ namespace Tests
 			grid.dataView.RowFilter = "w_Id <> 3";
 
 			Assert.Equal( "Symbol\tIlość\r\nB\t" + 2.5m + "\r\nA\t" + 1m + "\r\n", DataInterface.TableToString( grid, "w_Id" ) );
+		}
+
+		[Fact]
+		public void GetDataViewZwracaWierszeZapytaniaZNazwanymiKolumnamiWKolejnosci()
+		{
+			DataView widok = DataInterface.GetDataView( Okna.Polaczenie(),
+				"SELECT tw_Nazwa, tw_Id, tw_Symbol FROM tw__Towar WHERE tw_Rodzaj = 1 ORDER BY tw_Id", "tw_Symbol", "tw_Id" );
+
+			Assert.Equal( new[] { "tw_Symbol", "tw_Id" }, widok.Table.Columns.Cast<DataColumn>().Select( k => k.ColumnName ) );
+			Assert.Equal( new[] { "T-001", "T-002", "T-003", "T-004" }, widok.Cast<DataRowView>().Select( w => w[0] ) );
+			widok.RowFilter = "tw_Id = 2";
+			Assert.Equal( "T-002", Assert.Single( widok.Cast<DataRowView>() )["tw_Symbol"] );
 		}
 
 		[Fact]

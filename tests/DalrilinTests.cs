@@ -220,5 +220,29 @@ namespace Tests
 				Assert.Equal( new[] { "Data:2024-01-02" }, teksty.Distinct() );
 			}
 		}
+	
+		[Fact]
+		public void ArrowColumnWskazujeBiezacyWiersz()
+		{
+			GridView grid = new GridView();
+			using ( Form okno = Okno( grid, Widok() ) )
+			{
+				ArrowColumn strzalka = new ArrowColumn( grid );
+				strzalka.MappingName = "Id";
+				strzalka.HeaderText = "";
+				strzalka.Width = 20;
+				DataGridTableStyle styl = Styl( "tabela", strzalka, Kolumna( "Nazwa", "Nazwa" ) );
+				styl.HeaderBackColor = Color.Gray;
+				styl.HeaderForeColor = Color.Yellow;
+				grid.TableStyles.Add( styl );
+				grid.CurrentCell = new DataGridCell( 1, 1 );
+
+				Bitmap rysunek = Obraz( grid );
+				Rectangle biezaca = grid.GetCellBounds( 1, 0 );
+				Rectangle inna = grid.GetCellBounds( 2, 0 );
+				Assert.Equal( Color.Yellow.ToArgb(), rysunek.GetPixel( biezaca.X + biezaca.Width / 2, biezaca.Y + biezaca.Height / 2 ).ToArgb() );
+				Assert.Equal( Color.Gray.ToArgb(), rysunek.GetPixel( inna.X + inna.Width / 2, inna.Y + inna.Height / 2 ).ToArgb() );
+			}
+		}
 	}
 }

@@ -85,5 +85,17 @@ namespace Dalrilin
 		{
 			PrintArrow(g, Bounds, RowNum);
 		}
+
+		protected override void Paint(
+			System.Drawing.Graphics g, 
+			System.Drawing.Rectangle Bounds, 
+			CurrencyManager Source, 
+			int RowNum, 
+			Brush BackBrush, 
+			Brush ForeBrush, 
+			Boolean AlignToRight)
+		{
+			PrintArrow(g, Bounds, RowNum);
+		}
 	}
 }

@@ -18,7 +18,6 @@ namespace Dalrilin
 		public Font ColumnFont;
 		public string StringFormat;
 		public StringAlignment StringAlignment;
-		public int CellPadding;
 
 		public TextColumn( GridView grid, Font font )
 		{
@@ -121,7 +120,7 @@ namespace Dalrilin
 			stringformat.Alignment = this.StringAlignment;
 			stringformat.FormatFlags = StringFormatFlags.NoWrap;
 
-			RectangleF rectf = new RectangleF( Bounds.X+CellPadding, Bounds.Y, Bounds.Width-this.CellPadding, Bounds.Height);
+			RectangleF rectf = new RectangleF( Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
 
 			if ( this.gridview.ColumnPaintCtrl != null )
 			{

@@ -12,7 +12,7 @@ namespace Tests
 {
 	public class DalrilinTests
 	{
-		static DataView Widok()
+		internal static DataView Widok()
 		{
 			DataTable table = new DataTable( "tabela" );
 			table.Columns.Add( "Id", typeof( int ) );
@@ -24,7 +24,7 @@ namespace Tests
 			return new DataView( table );
 		}
 
-		static DataGridTableStyle Styl( string tabela, params DataGridColumnStyle[] kolumny )
+		internal static DataGridTableStyle Styl( string tabela, params DataGridColumnStyle[] kolumny )
 		{
 			DataGridTableStyle styl = new DataGridTableStyle();
 			styl.MappingName = tabela;
@@ -32,7 +32,7 @@ namespace Tests
 			return styl;
 		}
 
-		static DataGridColumnStyle Kolumna( string nazwa, string naglowek )
+		internal static DataGridColumnStyle Kolumna( string nazwa, string naglowek )
 		{
 			DataGridTextBoxColumn kolumna = new DataGridTextBoxColumn();
 			kolumna.MappingName = nazwa;

@@ -23,29 +23,14 @@ namespace Tests
 		[Fact]
 		public void TekstDoSchowkaMaNaglowkiIWierszeWidokuBezPominietejKolumny()
 		{
-			DataTable tabela = new DataTable( "tabela" );
-			tabela.Columns.Add( "w_Id", typeof( int ) );
-			tabela.Columns.Add( "w_Symbol", typeof( string ) );
-			tabela.Columns.Add( "w_Ilosc", typeof( decimal ) );
-			tabela.Rows.Add( 1, "B", 2.5m );
-			tabela.Rows.Add( 2, "A", 1m );
-			tabela.Rows.Add( 3, "C", 3m );
 			GridView grid = new GridView();
-			grid.DataSource = new DataView( tabela );
-			DataGridTableStyle styl = new DataGridTableStyle();
-			styl.MappingName = "tabela";
-			foreach ( string[] kolumna in new[] { new[] { "w_Id", "" }, new[] { "w_Symbol", "Symbol" }, new[] { "w_Ilosc", "Ilość" } } )
-			{
-				DataGridTextBoxColumn stylKolumny = new DataGridTextBoxColumn();
-				stylKolumny.MappingName = kolumna[0];
-				stylKolumny.HeaderText = kolumna[1];
-				styl.GridColumnStyles.Add( stylKolumny );
-			}
-			grid.TableStyles.Add( styl );
-			grid.dataView.Sort = "w_Symbol DESC";
-			grid.dataView.RowFilter = "w_Id <> 3";
+			grid.DataSource = DalrilinTests.Widok();
+			grid.TableStyles.Add( DalrilinTests.Styl( "tabela", DalrilinTests.Kolumna( "Id", "" ),
+				DalrilinTests.Kolumna( "Nazwa", "Nazwa" ), DalrilinTests.Kolumna( "Ilosc", "Ilość" ) ) );
+			grid.dataView.Sort = "Nazwa DESC";
+			grid.dataView.RowFilter = "Id <> 2";
 
-			Assert.Equal( "Symbol\tIlość\r\nB\t" + 2.5m + "\r\nA\t" + 1m + "\r\n", DataInterface.TableToString( grid, "w_Id" ) );
+			Assert.Equal( "Nazwa\tIlość\r\nb\t" + 1234.5m + "\r\na\t" + 30m + "\r\n", DataInterface.TableToString( grid, "Id" ) );
 		}
 
 		[Fact]

@@ -2,6 +2,8 @@ extern alias Program;
 
 using System;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Dalrilin;
@@ -166,6 +168,43 @@ namespace Tests
 				raport.PrintController = strony;
 				raport.Print();
 				Assert.Single( strony.GetPreviewPageInfo() );
+			}
+		}
+
+		[Fact]
+		public void WydrukNaDrukarceMaNaglowekIWierszeListyZLiczbami()
+		{
+			Okna.CzyscRejestr();
+			DirectoryInfo katalog = new DirectoryInfo( Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.UserProfile ), "PDF" ) );
+			DateTime poczatek = DateTime.Now.AddSeconds( -1 );
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				Okna.Menu( okno, "mnPrint" ).PerformClick();
+			}
+			string tekst = null;
+			Okna.Czekaj( () =>
+			{
+				katalog.Refresh();
+				FileInfo plik = katalog.Exists ? katalog.GetFiles( "*.pdf" ).Where( f => f.LastWriteTime > poczatek ).FirstOrDefault() : null;
+				tekst = plik == null ? null : Tekst( plik.FullName );
+				return tekst != null && tekst.Contains( "Stan bieżący" );
+			} );
+			string liczby = string.Join( " +", new[] { 134m, 16m, 50m, 168m }.Select( l => l.ToString( "#,##0.000" ) ) );
+			Assert.Matches( "Symbol +Nazwa +Stan pocz\\. +Rozchód-razem +Przychód +Stan bieżący", tekst );
+			Assert.Matches( "T-001 +Woda mineralna +" + liczby, tekst );
+			Assert.Equal( 6, tekst.Split( '\n' ).Count( w => System.Text.RegularExpressions.Regex.IsMatch( w, "^ *[TUOK]-00" ) ) );
+		}
+
+		static string Tekst( string pdf )
+		{
+			ProcessStartInfo start = new ProcessStartInfo( "pdftotext", "-layout \"" + pdf + "\" -" );
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using ( Process proces = Process.Start( start ) )
+			{
+				string tekst = proces.StandardOutput.ReadToEnd();
+				proces.WaitForExit();
+				return proces.ExitCode == 0 ? tekst : null;
 			}
 		}
 

@@ -92,45 +92,63 @@ namespace KJReport_4_8 {
 			using (Font bold = new Font(Font, FontStyle.Bold)) {
 				StringFormat right = new StringFormat();
 				right.Alignment = StringAlignment.Far;
-				g.DrawString(UpTitleRight, Font, Brushes.Black, new RectangleF(area.Left, y, area.Width, line), right);
+				DrawText(g, UpTitleRight, Font, area.Right, y, right);
 				y += line;
-				g.DrawString(Title, bold, Brushes.Black, area.Left, y);
+				DrawText(g, Title, bold, area.Left, y, null);
 				y += bold.GetHeight(g);
 				if(SubTitle.Length > 0) {
-					g.DrawString(SubTitle, Font, Brushes.Black, area.Left, y);
+					DrawText(g, SubTitle, Font, area.Left, y, null);
 					y += line;
 				}
 				y += line / 2;
-				DrawLine(g, bold, area.Left, y, line, null);
+				DrawLine(g, bold, area.Left, y, null);
 				y += line;
 				g.DrawLine(Pens.Black, area.Left, y, area.Right, y);
 				while(m_nRow < m_DataSource.Count && y + 2 * line <= area.Bottom - line) {
-					DrawLine(g, Font, area.Left, y, line, m_DataSource[m_nRow]);
+					DrawLine(g, Font, area.Left, y, m_DataSource[m_nRow]);
 					y += line;
 					m_nRow++;
 				}
-				g.DrawString(FooterLeft, Font, Brushes.Black, area.Left, area.Bottom - line);
-				g.DrawString(m_nPage.ToString(), Font, Brushes.Black, new RectangleF(area.Left, area.Bottom - line, area.Width, line), right);
+				DrawText(g, FooterLeft, Font, area.Left, area.Bottom - line, null);
+				DrawText(g, m_nPage.ToString(), Font, area.Right, area.Bottom - line, right);
 			}
 			e.HasMorePages = m_nRow < m_DataSource.Count;
 		}
 
 		/// <summary>
-		/// One line of the visible columns at their widths: the header when A_Row is null, else the
-		/// row's values.
+		/// One line of the visible columns at their widths, each text cut to its cell: the header
+		/// when A_Row is null, else the row's values.
 		/// </summary>
-		private void DrawLine(Graphics g, Font A_Font, float x, float y, float A_Height, DataRowView A_Row) {
+		private void DrawLine(Graphics g, Font A_Font, float x, float y, DataRowView A_Row) {
 			StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
 
 			foreach(ReportColumn col in Columns) {
 				if(!col.Visible) {
 					continue;
 				}
-				format.Alignment = col.Align == ColumnJustification.Right ? StringAlignment.Far : StringAlignment.Near;
+				bool bRight = col.Align == ColumnJustification.Right;
+				format.Alignment = bRight ? StringAlignment.Far : StringAlignment.Near;
 				string text = A_Row == null ? col.Name : col.Text(A_Row[col.MappingName]);
-				g.DrawString(text, A_Font, Brushes.Black, new RectangleF(x, y, col.Width - 2, A_Height), format);
+				while(text.Length > 0 && g.MeasureString(text, A_Font).Width > col.Width - 2) {
+					text = text.Substring(0, text.Length - 1);
+				}
+				DrawText(g, text, A_Font, bRight ? x + col.Width - 2 : x, y, format);
 				x += col.Width;
 			}
+		}
+
+		/// <summary>
+		/// Draws a text at a point in hundredths of an inch, ending there when A_Format's Alignment
+		/// is Far. Mono's printing Graphics draws nothing for a text given a layout rectangle, and
+		/// draws a text at a point in the printer's points where its PageUnit (hundredths of an
+		/// inch) is meant, so there the text is scaled by 72/100; the preview needs no scaling.
+		/// </summary>
+		private void DrawText(Graphics g, string A_Text, Font A_Font, float x, float y, StringFormat A_Format) {
+			if(!PrintController.IsPreview) {
+				g.ScaleTransform(0.72F, 0.72F);
+			}
+			g.DrawString(A_Text, A_Font, Brushes.Black, x, y, A_Format);
+			g.ResetTransform();
 		}
 	}
 }

@@ -133,6 +133,43 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SiatkaPokazujeWierszePoSortowaniuIPoUsunieciuFiltraBezWierszy()
+		{
+			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )
+			{
+				GridView grid = Okna.Kontrolka<GridView>( okno, "myResultGrid" );
+				grid.Update();
+				string przed = Obraz( grid );
+				Okna.Menu( okno, "mnMalejaco" ).PerformClick();
+				Okna.Czekaj( () => Obraz( grid ) != przed );
+
+				Okna.Modalne<frmFilter>( () => Okna.Menu( okno, "mnFilter" ).PerformClick(), filtr =>
+				{
+					filtr.txtNazwa.Text = "brak takiej nazwy";
+					Okna.Kontrolka<Button>( filtr, "cmdOK" ).PerformClick();
+				} );
+				Okna.Czekaj( () => grid.VisibleRowCount == 0 );
+				Okna.Menu( okno, "mnDeleteFilter" ).PerformClick();
+				Okna.Czekaj( () => grid.VisibleRowCount == 6 );
+			}
+		}
+
+		/// <summary>
+		/// The control as it is painted on the screen.
+		/// </summary>
+		static string Obraz( Control kontrolka )
+		{
+			using ( System.Drawing.Bitmap obraz = new System.Drawing.Bitmap( kontrolka.Width, kontrolka.Height ) )
+			using ( System.Drawing.Graphics g = System.Drawing.Graphics.FromImage( obraz ) )
+			using ( MemoryStream strumien = new MemoryStream() )
+			{
+				g.CopyFromScreen( kontrolka.PointToScreen( System.Drawing.Point.Empty ), System.Drawing.Point.Empty, obraz.Size );
+				obraz.Save( strumien, System.Drawing.Imaging.ImageFormat.Bmp );
+				return Convert.ToBase64String( strumien.ToArray() );
+			}
+		}
+
+		[Fact]
 		public void KopiujDajeListeWBiezacejKolejnosci()
 		{
 			using ( frmMain okno = Otworz( new DateTime( 2024, 1, 15 ), new DateTime( 2024, 3, 10 ) ) )

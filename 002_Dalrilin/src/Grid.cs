@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -46,6 +47,30 @@ namespace Dalrilin
 			}
 		}
 
+		/// <summary>
+		/// The grid's data source. A DataView's resets reach RefreshRows before the grid's own
+		/// binding, which under Mono fails when an emptied view gets rows again and so ends the
+		/// view's ListChanged there.
+		/// </summary>
+		public new object DataSource
+		{
+			get
+			{
+				return base.DataSource;
+			}
+			set
+			{
+				DataView view = value as DataView;
+
+				if ( view != null && view != this.dataView )
+				{
+					view.ListChanged += new ListChangedEventHandler( this.RefreshRows );
+				}
+
+				base.DataSource = value;
+			}
+		}
+
 		public int RowHeight
 		{
 			get
@@ -65,12 +90,36 @@ namespace Dalrilin
 		/// </summary>
 		private void SetDataView( object sender, EventArgs e )
 		{
+			if ( this.dataView != null && (object) this.dataView != this.DataSource )
+			{
+				this.dataView.ListChanged -= new ListChangedEventHandler( this.RefreshRows );
+			}
+
 			this.dataView = this.DataSource as DataView;
 
 			if ( this.dataView != null && this.ReadOnly )
 			{
 				this.dataView.AllowNew = false;
 			}
+		}
+
+		/// <summary>
+		/// Mono's DataGrid repaints no change of its view's Sort or RowFilter, and once the view has
+		/// been empty it shows no rows again: after every reset of the view the grid's rows are
+		/// refreshed from it and repainted.
+		/// </summary>
+		private void RefreshRows( object sender, ListChangedEventArgs e )
+		{
+			if ( e.ListChangedType == ListChangedType.Reset && this.IsHandleCreated )
+			{
+				this.BeginInvoke( new MethodInvoker( this.RefreshBinding ) );
+			}
+		}
+
+		private void RefreshBinding()
+		{
+			( (CurrencyManager) this.BindingContext[this.DataSource, this.DataMember] ).Refresh();
+			this.Invalidate();
 		}
 
 		private void SetStyleRowHeight( object sender, EventArgs e )

@@ -62,9 +62,17 @@ namespace Dalrilin
 			{
 				DataView view = value as DataView;
 
-				if ( view != null && view != this.dataView )
+				if ( view != this.dataView )
 				{
-					view.ListChanged += new ListChangedEventHandler( this.RefreshRows );
+					if ( this.dataView != null )
+					{
+						this.dataView.ListChanged -= new ListChangedEventHandler( this.RefreshRows );
+					}
+
+					if ( view != null )
+					{
+						view.ListChanged += new ListChangedEventHandler( this.RefreshRows );
+					}
 				}
 
 				base.DataSource = value;
@@ -90,11 +98,6 @@ namespace Dalrilin
 		/// </summary>
 		private void SetDataView( object sender, EventArgs e )
 		{
-			if ( this.dataView != null && (object) this.dataView != this.DataSource )
-			{
-				this.dataView.ListChanged -= new ListChangedEventHandler( this.RefreshRows );
-			}
-
 			this.dataView = this.DataSource as DataView;
 
 			if ( this.dataView != null && this.ReadOnly )

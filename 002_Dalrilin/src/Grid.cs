@@ -32,7 +32,6 @@ namespace Dalrilin
 
 		public Grid()
 		{
-			this.DataSourceChanged += new EventHandler( this.SetDataView );
 			this.TableStyles.CollectionChanged += new System.ComponentModel.CollectionChangeEventHandler( this.SetStyleRowHeight );
 		}
 
@@ -48,9 +47,11 @@ namespace Dalrilin
 		}
 
 		/// <summary>
-		/// The grid's data source. A DataView's resets reach RefreshRows before the grid's own
-		/// binding, which under Mono fails when an emptied view gets rows again and so ends the
-		/// view's ListChanged there.
+		/// The grid's data source, which dataView follows. A DataView's resets reach RefreshRows
+		/// before the grid's own binding, which under Mono fails when an emptied view gets rows
+		/// again and so ends the view's ListChanged there. A read-only grid's view takes no new
+		/// rows; Mono's DataGrid would otherwise start editing the absent new row of an empty view
+		/// when the grid gets the focus.
 		/// </summary>
 		public new object DataSource
 		{
@@ -76,6 +77,12 @@ namespace Dalrilin
 				}
 
 				base.DataSource = value;
+				this.dataView = view;
+
+				if ( view != null && this.ReadOnly )
+				{
+					view.AllowNew = false;
+				}
 			}
 		}
 
@@ -89,20 +96,6 @@ namespace Dalrilin
 			{
 				this.PreferredRowHeight = value;
 				this.SetStyleRowHeight( null, null );
-			}
-		}
-
-		/// <summary>
-		/// A read-only grid's view takes no new rows; Mono's DataGrid would otherwise start editing
-		/// the absent new row of an empty view when the grid gets the focus.
-		/// </summary>
-		private void SetDataView( object sender, EventArgs e )
-		{
-			this.dataView = this.DataSource as DataView;
-
-			if ( this.dataView != null && this.ReadOnly )
-			{
-				this.dataView.AllowNew = false;
 			}
 		}
 

@@ -32,11 +32,35 @@ namespace Tests
 			typeof( Control ).GetMethod( metoda, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( kontrolka, new object[] { argumenty } );
 		}
 
-		static void Kliknij( GridView grid, int wiersz )
+		/// <summary>
+		/// Holds Shift down, or lets it go, in Mono's X11 keyboard state, which Control.ModifierKeys
+		/// reads.
+		/// </summary>
+		static void Shift( bool wcisniety )
 		{
-			grid.CurrentCell = new DataGridCell( wiersz, 0 );
-			Rectangle komorka = grid.GetCellBounds( wiersz, 0 );
-			Zdarzenie( grid, "OnMouseClick", new MouseEventArgs( MouseButtons.Left, 1, komorka.X + komorka.Width / 2, komorka.Y + komorka.Height / 2, 0 ) );
+			object klawiatura = typeof( Control ).Assembly.GetType( "System.Windows.Forms.XplatUIX11" )
+				.GetField( "Keyboard", BindingFlags.NonPublic | BindingFlags.Static ).GetValue( null );
+			byte[] klawisze = (byte[]) klawiatura.GetType().GetField( "key_state_table", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( klawiatura );
+			klawisze[(int) Keys.ShiftKey] = (byte) ( wcisniety ? 0x80 : 0 );
+		}
+
+		/// <summary>
+		/// A click in the check column: the grid moves its current cell first, then the click
+		/// arrives, as with the mouse.
+		/// </summary>
+		static void Kliknij( GridView grid, int wiersz, bool shift = false )
+		{
+			Shift( shift );
+			try
+			{
+				grid.CurrentCell = new DataGridCell( wiersz, 0 );
+				Rectangle komorka = grid.GetCellBounds( wiersz, 0 );
+				Zdarzenie( grid, "OnMouseClick", new MouseEventArgs( MouseButtons.Left, 1, komorka.X + komorka.Width / 2, komorka.Y + komorka.Height / 2, 0 ) );
+			}
+			finally
+			{
+				Shift( false );
+			}
 		}
 
 		static void Spacja( GridView grid, int wiersz )
@@ -69,6 +93,12 @@ namespace Tests
 				Okna.Menu( okno, "mnOdznaczWszystkie" ).PerformClick();
 				Assert.DoesNotContain( "1", Kolumna( grid, "w_IsSelect" ) );
 
+				// Shift+click ticks the range from the row clicked before down to the one clicked.
+				Kliknij( grid, 1 );
+				Kliknij( grid, 4, true );
+				Assert.Equal( new[] { "0", "1", "1", "1", "1", "0" }, Kolumna( grid, "w_IsSelect" ) );
+				Okna.Menu( okno, "mnOdznaczWszystkie" ).PerformClick();
+
 				Kliknij( grid, 3 );
 				Spacja( grid, 1 );
 				Spacja( grid, 0 );
@@ -94,6 +124,15 @@ namespace Tests
 				Assert.Equal( new[] { "ODB2", "DOST1", "ODB1" }, Kolumna( grid, "w_Symbol" ) );
 				Assert.True( Okna.Menu( okno, "mnRodzaj" ).Checked );
 				Assert.False( Okna.Menu( okno, "mnNazwa" ).Checked );
+
+				// Shift+click ticks the range from the row clicked before up to the one clicked.
+				Spacja( grid, 1 );
+				Kliknij( grid, 2 );
+				Kliknij( grid, 0, true );
+				Assert.Equal( new[] { "1", "1", "1" }, Kolumna( grid, "w_IsSelect" ) );
+				// Back to the tick that was passed in, on DOST1.
+				Spacja( grid, 0 );
+				Spacja( grid, 2 );
 
 				Spacja( grid, 2 );
 				Okna.Menu( okno, "mnWybierz" ).PerformClick();

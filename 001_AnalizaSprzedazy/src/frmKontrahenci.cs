@@ -168,8 +168,12 @@ namespace AnalizaSprzedazy
 
         private void MyResultGridCurrentCellChanged(object sender, EventArgs e)
         {
-            // Remembers the current row so a later Shift+click has a starting point for the range.
-            this.m_nRowNumber = myResultGrid.CurrentRowIndex;
+            // Remembers the current row so a later Shift+click has a starting point for the range;
+            // a Shift+click moves the current row before its click handler runs, so it keeps the start.
+            if (ModifierKeys != Keys.Shift)
+            {
+                this.m_nRowNumber = myResultGrid.CurrentRowIndex;
+            }
         }
 
         private void MnZaznaczWszystkieClick(object sender, EventArgs e)

@@ -438,8 +438,12 @@ namespace AnalizaSprzedazy
         */
         private void MyResultGridCurrentCellChanged(object sender, EventArgs e)
         {
-            // Remembers the current row so a later shift-click knows where the range starts.
-            m_nRowNumber = myResultGrid.CurrentRowIndex;
+            // Remembers the current row so a later shift-click knows where the range starts; a
+            // shift-click moves the current row before its click handler runs, so it keeps the start.
+            if (ModifierKeys != Keys.Shift)
+            {
+                m_nRowNumber = myResultGrid.CurrentRowIndex;
+            }
         }
 
         /**

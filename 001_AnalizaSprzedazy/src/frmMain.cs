@@ -636,6 +636,7 @@ namespace AnalizaSprzedazy {
 						this.Top = number;
 					}
 					FrmMainResizeEnd(null, null);
+					rk.Close();
 				}
 			} catch(Exception E) {
 				MessageBox.Show(this, "Wystąpił błąd.\n" + E.Message, "Błąd krytyczny", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1199,6 +1200,7 @@ namespace AnalizaSprzedazy {
 			tmpWidth = (int)(this.Font.GetHeight() * 1.25) * gv.RowLines;
 			// rk is used here without a null check, unlike the column widths above.
 			int.TryParse(rk.GetValue("RowHeight", tmpWidth).ToString(), out tmpWidth);
+			rk.Close();
 			gv.RowHeight = tmpWidth;
 
 			gv.TableStyles.Clear();
@@ -1332,6 +1334,7 @@ namespace AnalizaSprzedazy {
 						rk.SetValue("Width", this.Width);
 						rk.SetValue("Height", this.Height);
 					}
+					rk.Close();
 				}
 			}
 			rk = Registry.CurrentUser.OpenSubKey(regKey, true);
@@ -1340,6 +1343,7 @@ namespace AnalizaSprzedazy {
 			}
 			if(rk != null) {
 				rk.SetValue("RowHeight", myResultGrid.RowHeight);
+				rk.Close();
 			}
 		}
 		private void CreateMenu() {
@@ -1548,6 +1552,7 @@ namespace AnalizaSprzedazy {
 					int.TryParse(rk.GetValue("Rozchod" + (i + 1).ToString(), iTmp).ToString(), out iTmp);
 					bRozchodXX[i] = (iTmp == 0 ? false : true);
 				}
+				rk.Close();
 			}
 			//Pracujemy na obiekcie report
 			//Tytuł i informacje
@@ -1666,9 +1671,11 @@ namespace AnalizaSprzedazy {
 				DlgWydruk.Document = RepWydruk;
 				DlgWydruk.WindowState = System.Windows.Forms.FormWindowState.Maximized;
 				DlgWydruk.ShowDialog();
+				DlgWydruk.Dispose();
 			} else {
 				RepWydruk.Print();
 			}
+			RepWydruk.Dispose();
 		}
 	}
 }

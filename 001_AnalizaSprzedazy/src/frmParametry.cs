@@ -146,6 +146,7 @@ namespace AnalizaSprzedazy
                     rbPoziom.Checked = true;
                     rbPion.Checked = false;
                 }
+                key.Close();
             }
         }
 
@@ -191,6 +192,7 @@ namespace AnalizaSprzedazy
                 // Only the landscape flag is stored; portrait is implied by 0, so rbPion needs no
                 // value of its own.
                 key.SetValue("OrientacjaPozioma", (rbPoziom.Checked ? 1 : 0));
+                key.Close();
             }
         }
 

@@ -52,7 +52,10 @@ namespace Dalrilin
 		/// </summary>
 		private void PrintArrow(Graphics g, Rectangle Bounds, int RowNum)
 		{
-			g.FillRectangle( new SolidBrush( this.DataGridTableStyle.HeaderBackColor ), Bounds );
+			using ( SolidBrush brush = new SolidBrush( this.DataGridTableStyle.HeaderBackColor ) )
+			{
+				g.FillRectangle( brush, Bounds );
+			}
 
 			if ( RowNum != this.gridview.CurrentCell.RowNumber )
 			{
@@ -63,8 +66,10 @@ namespace Dalrilin
 			int x = Bounds.X + ( Bounds.Width - size ) / 2;
 			int y = Bounds.Y + Bounds.Height / 2;
 
-			g.FillPolygon( new SolidBrush( this.DataGridTableStyle.HeaderForeColor ),
-				new Point[] { new Point( x, y - size ), new Point( x + size, y ), new Point( x, y + size ) } );
+			using ( SolidBrush brush = new SolidBrush( this.DataGridTableStyle.HeaderForeColor ) )
+			{
+				g.FillPolygon( brush, new Point[] { new Point( x, y - size ), new Point( x + size, y ), new Point( x, y + size ) } );
+			}
 		}
 
 		protected override void Paint(

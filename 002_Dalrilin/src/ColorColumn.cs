@@ -139,6 +139,7 @@ namespace Dalrilin
 			}
 
 			g.FillRectangle(BackBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height );
+			BackBrush.Dispose();
 
 			object val;
 
@@ -187,6 +188,7 @@ namespace Dalrilin
 					{
 						int fi = colstatus.IndexOf(color) + color.Length;
 						int fe = colstatus.IndexOf("}", fi);
+						TxtBrush.Dispose();
 						TxtBrush = new SolidBrush(Color.FromArgb( int.Parse( colstatus.Substring( fi, fe-fi ).Trim().Replace("#",""), System.Globalization.NumberStyles.HexNumber ) ) );
 					}
 
@@ -237,10 +239,15 @@ namespace Dalrilin
 					// it at X + 35.
 					RectangleF rectf = new RectangleF( Bounds.X + (Bounds.Width-this.CellPadding)/2-10, Bounds.Y+1, 20, Bounds.Height-3);
 
-					g.DrawRectangle(new Pen(Color.Black), rectf.X, rectf.Y, rectf.Width, rectf.Height);
-					g.FillRectangle(rectBrush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+					using ( Pen pen = new Pen(Color.Black) )
+					{
+						g.FillRectangle(rectBrush, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+						g.DrawRectangle(pen, rectf.X, rectf.Y, rectf.Width, rectf.Height);
+					}
+					rectBrush.Dispose();
 				}
 			}
+			TxtBrush.Dispose();
 		}
 
 		protected override void Paint(
@@ -289,6 +296,7 @@ namespace Dalrilin
 
 				RegistryKey regkey = Registry.CurrentUser.CreateSubKey( this.grid.RegisterPrefsPath );
 				regkey.SetValue( this.HeaderText, this.Width );
+				regkey.Close();
 			}
 
 			if ( this.gridview != null && this.gridview.RegisterPrefsPath != null && this.gridview.RegisterPrefsPath != "" )
@@ -299,6 +307,7 @@ namespace Dalrilin
 
 				RegistryKey regkey = Registry.CurrentUser.CreateSubKey( this.gridview.RegisterPrefsPath );
 				regkey.SetValue( this.HeaderText, this.Width );
+				regkey.Close();
 			}
 		}
 

@@ -41,6 +41,7 @@ namespace Dalrilin
 			// already sit on a form, or FindForm() returns null and this throws.
 			Graphics graph = Graphics.FromHwnd(this.grid.FindForm().Handle);
 			SizeF size = graph.MeasureString("9999-99-99", this.ColumnFont);
+			graph.Dispose();
 			this.colsize = new Size((int)size.Width + 2, (int)size.Height);
 			// WidthChanged clamps to MinWidth and saves the width; HeaderTextChanged recomputes
 			// MinWidth from the header text.
@@ -55,6 +56,7 @@ namespace Dalrilin
 
 			Graphics graph	= Graphics.FromHwnd(this.gridview.FindForm().Handle);
 			SizeF size		= graph.MeasureString("9999-99-99", this.ColumnFont);
+			graph.Dispose();
 			this.colsize	= new Size((int)size.Width + 2, (int)size.Height);
 			WidthChanged += new EventHandler(CheckWidth);
 			HeaderTextChanged += new EventHandler(CalcMinWidth);
@@ -163,6 +165,7 @@ namespace Dalrilin
 			}
 
 			g.FillRectangle(BackBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height );
+			BackBrush.Dispose();
 
 			object val;
 
@@ -203,7 +206,9 @@ namespace Dalrilin
 					{
 						int fi = colstatus.IndexOf(color) + color.Length;
 						int fe = colstatus.IndexOf("}", fi);
-						TxtBrush = new SolidBrush(Color.FromArgb( int.Parse( colstatus.Substring( fi, fe-fi ).Trim().Replace("#",""), System.Globalization.NumberStyles.HexNumber ) ) );
+						SolidBrush ColorBrush = new SolidBrush(Color.FromArgb( int.Parse( colstatus.Substring( fi, fe-fi ).Trim().Replace("#",""), System.Globalization.NumberStyles.HexNumber ) ) );
+						TxtBrush.Dispose();
+						TxtBrush = ColorBrush;
 					}
 
 					string style1 = "Style={";
@@ -334,8 +339,10 @@ namespace Dalrilin
 									 TxtBrush, 
 									 rectf, stringformat);
 					}
+					stringformat.Dispose();
 				}
 			}
+			TxtBrush.Dispose();
 		}
 
 		protected override void Paint(
@@ -386,6 +393,7 @@ namespace Dalrilin
 
 				RegistryKey regkey = Registry.CurrentUser.CreateSubKey( this.grid.RegisterPrefsPath );
 				regkey.SetValue( this.HeaderText, this.Width );
+				regkey.Close();
 			}
 
 			if ( this.gridview != null && this.gridview.RegisterPrefsPath != null && this.gridview.RegisterPrefsPath != "" )
@@ -396,6 +404,7 @@ namespace Dalrilin
 
 				RegistryKey regkey = Registry.CurrentUser.CreateSubKey( this.gridview.RegisterPrefsPath );
 				regkey.SetValue( this.HeaderText, this.Width );
+				regkey.Close();
 			}
 		}
 
@@ -407,11 +416,13 @@ namespace Dalrilin
 			{
 				Graphics graph = Graphics.FromHwnd(this.grid.FindForm().Handle);
 				res = graph.MeasureString( this.HeaderText, this.ColumnFont );
+				graph.Dispose();
 			}
 			else if ( this.gridview != null )
 			{
 				Graphics graph = Graphics.FromHwnd(this.gridview.FindForm().Handle);
 				res = graph.MeasureString( this.HeaderText, this.ColumnFont );
+				graph.Dispose();
 			}
 			else
 			{

@@ -136,6 +136,7 @@ namespace Dalrilin
 			
 			if (!Selected)
 			{
+				fond.Dispose();
 				if ( ( rowNum & 1 ) == 1 )
 				{
 					fond = new SolidBrush(this.DataGridTableStyle.AlternatingBackColor);
@@ -147,6 +148,7 @@ namespace Dalrilin
 			}
 
 			g.FillRectangle(fond, bounds.X, bounds.Y, bounds.Width, bounds.Height );
+			fond.Dispose();
 
 			object val = null;
 
@@ -254,8 +256,9 @@ namespace Dalrilin
 
 							}
 
-							// From here imGraph is the scaled bitmap, and the stream-decoded image
-							// is not disposed.
+							// From here imGraph is the scaled bitmap; the stream-decoded image is
+							// disposed.
+							imGraph.Dispose();
 							imGraph = bm;
 						}
 					}
@@ -300,7 +303,7 @@ namespace Dalrilin
 					}
 					else
 					{
-						g.DrawImageUnscaled( imGraph, startX, startY, w, h );
+						g.DrawImageUnscaledAndClipped( imGraph, new Rectangle( startX, startY, w, h ) );
 					}
 
 					// This also disposes an image taken from the ImageList.Images indexer.
@@ -364,6 +367,7 @@ namespace Dalrilin
 			{
 				RegistryKey regkey = Registry.CurrentUser.CreateSubKey( regPath );
 				regkey.SetValue( this.HeaderText, this.Width );
+				regkey.Close();
 			}
 		}
 
@@ -375,11 +379,13 @@ namespace Dalrilin
 			{
 				Graphics graph = Graphics.FromHwnd(this.grid.FindForm().Handle);
 				res = graph.MeasureString( this.HeaderText, this.grid.Font );
+				graph.Dispose();
 			}
 			else if ( this.gridview != null )
 			{
 				Graphics graph = Graphics.FromHwnd(this.gridview.FindForm().Handle);
 				res = graph.MeasureString( this.HeaderText, this.gridview.Font );
+				graph.Dispose();
 			}
 			else
 			{
@@ -388,7 +394,7 @@ namespace Dalrilin
 
 			// MinWidth is at least 20 and never below the image column width unless the header is
 			// wider, e.g. header 15, image 32 gives 32.
-			if ( res.Width < 20 ) 
+			if ( res.Width < 20 && this.colsize.Width < 20 ) 
 			{
 				this.MinWidth = 20;
 			}

@@ -90,6 +90,7 @@ namespace Dalrilin
 			}
 
 			g.FillRectangle(BackBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height );
+			BackBrush.Dispose();
 
 			object val;
 
@@ -111,6 +112,7 @@ namespace Dalrilin
 
 			if ( val == null || val == DBNull.Value )
 			{
+				TxtBrush.Dispose();
 				return;
 			}
 
@@ -146,6 +148,8 @@ namespace Dalrilin
 			{
 				g.DrawString(txt, this.ColumnFont, TxtBrush, rectf, stringformat);
 			}
+			stringformat.Dispose();
+			TxtBrush.Dispose();
 		}
 
 		protected override void Paint(
@@ -194,6 +198,7 @@ namespace Dalrilin
 			{
 				RegistryKey regkey = Registry.CurrentUser.CreateSubKey( this.gridview.RegisterPrefsPath );
 				regkey.SetValue( this.HeaderText, this.Width );
+				regkey.Close();
 			}
 		}
 

@@ -188,8 +188,9 @@ namespace Dalrilin
 					{
 						int fi = colstatus.IndexOf(color) + color.Length;
 						int fe = colstatus.IndexOf("}", fi);
+						SolidBrush ColorBrush = new SolidBrush(Color.FromArgb( int.Parse( colstatus.Substring( fi, fe-fi ).Trim().Replace("#",""), System.Globalization.NumberStyles.HexNumber ) ) );
 						TxtBrush.Dispose();
-						TxtBrush = new SolidBrush(Color.FromArgb( int.Parse( colstatus.Substring( fi, fe-fi ).Trim().Replace("#",""), System.Globalization.NumberStyles.HexNumber ) ) );
+						TxtBrush = ColorBrush;
 					}
 
 					string style1 = "Style={";

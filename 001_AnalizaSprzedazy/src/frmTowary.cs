@@ -94,7 +94,7 @@ namespace AnalizaSprzedazy
         {
             // current pointer
             Cursor lCursor = Cursor;
-            object[] lObjet = null;
+            object[] lRowValues = null;
             System.Data.DataView lDataViewTemp = null;
             System.Data.DataView lDataView = null;
             string lSql = String.Empty;
@@ -161,7 +161,6 @@ namespace AnalizaSprzedazy
 
             for (int i = 0; i < lDataView.Count; i++)
             {
-                string lCodePrice = String.Empty;
                 int nId = 0;
 
                 Application.DoEvents();
@@ -175,26 +174,26 @@ namespace AnalizaSprzedazy
                 {
                    // Values are placed by position, so their order must match the column order
                    // built in GetTableStructure: select flag, kind, code, name, group, id.
-                   lObjet = new object[lDataViewTemp.Table.Columns.Count];
+                   lRowValues = new object[lDataViewTemp.Table.Columns.Count];
 
-                   lObjet[0] = lDataView[i]["w_IsSelect"];
+                   lRowValues[0] = lDataView[i]["w_IsSelect"];
              
                    // Rows whose id is already in the list passed in through Identyfikatory start
                    // ticked, so a previous selection is restored when the dialog is reopened.
                    if (m_listIds.Exists ((int A_Id) => { return A_Id == nId; }))
                    {
-                       lObjet[0] = 1;
+                       lRowValues[0] = 1;
                    }
 
-                   lObjet[1] = lDataView[i]["w_Rodzaj"];
-                   lObjet[2] = lDataView[i]["tw_Symbol"];
-                   lObjet[3] = lDataView[i]["tw_Nazwa"];
+                   lRowValues[1] = lDataView[i]["w_Rodzaj"];
+                   lRowValues[2] = lDataView[i]["tw_Symbol"];
+                   lRowValues[3] = lDataView[i]["tw_Nazwa"];
                    // When the item has no group id, the group cell is set to an empty string
                    // instead of whatever the join returned.
-                   lObjet[4] = Convert.IsDBNull (lDataView[i]["tw_IdGrupa"]) ? String.Empty : lDataView[i]["grt_Nazwa"];
-                   lObjet[5] = nId;
+                   lRowValues[4] = Convert.IsDBNull (lDataView[i]["tw_IdGrupa"]) ? String.Empty : lDataView[i]["grt_Nazwa"];
+                   lRowValues[5] = nId;
 
-                   lDataViewTemp.Table.Rows.Add(lObjet);
+                   lDataViewTemp.Table.Rows.Add(lRowValues);
                 }
             }
 
@@ -353,11 +352,8 @@ namespace AnalizaSprzedazy
         * Load form
         *
         */
-        private void FrmMainLoad(object sender, EventArgs e)
+        private void FrmTowaryLoad(object sender, EventArgs e)
         {
-            Cursor lCursor = Cursor;
-            string lError = String.Empty;
-
             try
             {
                 myResultGrid.DataSource = GetTableStructure();
@@ -388,7 +384,7 @@ namespace AnalizaSprzedazy
         *  Form resize
         *
         */
-        private void FrmMainResizeEnd(object sender, EventArgs e)
+        private void FrmTowaryResizeEnd(object sender, EventArgs e)
         {
             // Keeps the wait panel centred over the grid after a resize.
             panelWait.Top = myResultGrid.Top + (myResultGrid.Height - panelWait.Height) / 2;
@@ -415,7 +411,7 @@ namespace AnalizaSprzedazy
                 /* up*/
                 for (int i = myResultGrid.CurrentRowIndex; i < m_nRowNumber; ++i)
                 {
-                    myResultGrid.dataView[i]["w_IsSelect"] = 1; ;
+                    myResultGrid.dataView[i]["w_IsSelect"] = 1;
                 }
             }
         }
@@ -970,8 +966,8 @@ namespace AnalizaSprzedazy
             this.Name = "frmTowary";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Lista towarów";
-            this.Load += new System.EventHandler(this.FrmMainLoad);
-            this.ResizeEnd += new System.EventHandler(this.FrmMainResizeEnd);
+            this.Load += new System.EventHandler(this.FrmTowaryLoad);
+            this.ResizeEnd += new System.EventHandler(this.FrmTowaryResizeEnd);
             this.myMainMenu.ResumeLayout(false);
             this.myMainMenu.PerformLayout();
             this.myToolStrip.ResumeLayout(false);

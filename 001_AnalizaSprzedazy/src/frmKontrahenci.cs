@@ -95,13 +95,8 @@ namespace AnalizaSprzedazy
 
         #region events *****************************************************************
 
-        private void FrmMainLoad(object sender, EventArgs e)
+        private void FrmKontrahenciLoad(object sender, EventArgs e)
         {
-            // This saved cursor is not restored in this method. GetData saves and restores the
-            // cursor on its own.
-            System.Windows.Forms.Cursor cr = Cursor;
-            string strMessage = string.Empty;
-
             try
             {
                 // Formatowanie siatki.
@@ -127,7 +122,7 @@ namespace AnalizaSprzedazy
             }
         }
 
-        private void FrmMainResizeEnd(object sender, EventArgs e)
+        private void FrmKontrahenciResizeEnd(object sender, EventArgs e)
         {
             // Centres the wait panel over the grid. For example, a grid height of 263 and a panel
             // height of 52 give a top of grid top + 105.
@@ -252,7 +247,7 @@ namespace AnalizaSprzedazy
             System.Data.DataView dataView = null;
             System.Data.DataView dataViewSource = null;
             System.Windows.Forms.Cursor cr = this.Cursor;
-            object[] objectx = null;
+            object[] rowValues = null;
             string strSql = string.Empty;
 
             // Guards against re-entry: Application.DoEvents below pumps messages, so menu actions
@@ -287,7 +282,6 @@ namespace AnalizaSprzedazy
             this.myProgressBar.Visible = true;
             for (int i = 0; i < dataViewSource.Count; i++)
             {
-                string strSymbol = string.Empty;
                 int nId = 0;
 
                 Application.DoEvents();
@@ -299,11 +293,11 @@ namespace AnalizaSprzedazy
 
                 if (nId != 0)
                 {
-                    // The positions in objectx must follow the column order built in
+                    // The positions in rowValues must follow the column order built in
                     // GetTableStructure: w_IsSelect, Rodzaj, Symbol, Nazwa, NIP, Adres,
                     // Miejscowosc, Id.
-                    objectx = new object[dataView.Table.Columns.Count];
-                    objectx[0] = dataViewSource[i]["w_IsSelect"];
+                    rowValues = new object[dataView.Table.Columns.Count];
+                    rowValues[0] = dataViewSource[i]["w_IsSelect"];
                     // Identifiers passed in through Identyfikatory before the dialog is shown come
                     // back as pre-ticked rows.
                     if (this.m_listIds.Exists(delegate(int A_Id)
@@ -318,16 +312,16 @@ namespace AnalizaSprzedazy
                         }
                     }))
                     {
-                        objectx[0] = 1;
+                        rowValues[0] = 1;
                     }
-                    objectx[1] = dataViewSource[i]["w_Rodzaj"];
-                    objectx[2] = dataViewSource[i]["kh_Symbol"];
-                    objectx[3] = dataViewSource[i]["adr_Nazwa"];
-                    objectx[4] = dataViewSource[i]["adr_NIP"];
-                    objectx[5] = dataViewSource[i]["adr_Adres"];
-                    objectx[6] = dataViewSource[i]["adr_Miejscowosc"];
-                    objectx[7] = nId;
-                    dataView.Table.Rows.Add(objectx);
+                    rowValues[1] = dataViewSource[i]["w_Rodzaj"];
+                    rowValues[2] = dataViewSource[i]["kh_Symbol"];
+                    rowValues[3] = dataViewSource[i]["adr_Nazwa"];
+                    rowValues[4] = dataViewSource[i]["adr_NIP"];
+                    rowValues[5] = dataViewSource[i]["adr_Adres"];
+                    rowValues[6] = dataViewSource[i]["adr_Miejscowosc"];
+                    rowValues[7] = nId;
+                    dataView.Table.Rows.Add(rowValues);
                 }
             }
             dataView.Table.EndLoadData();
@@ -432,7 +426,7 @@ namespace AnalizaSprzedazy
             // data source.
             gv.TableStyles.Clear();
             gts.AllowSorting = false;
-            gts.AlternatingBackColor = Color.FromArgb(240, 240, 240); ;
+            gts.AlternatingBackColor = Color.FromArgb(240, 240, 240);
             gts.BackColor = Color.White;
             gts.ColumnHeadersVisible = true;
             gts.DataGrid = gv;
@@ -492,14 +486,14 @@ namespace AnalizaSprzedazy
             }
             else
             {
-                int nR = 0;
-                int nK = 0;
-                string strS = ((ToolStripMenuItem)sender).Text;
+                int nColumn = 0;
+                int nSortedColumn = 0;
+                string strHeader = ((ToolStripMenuItem)sender).Text;
 
                 // Drops the first three characters of the menu text, which hold the accelerator
                 // and digit. For example "&3 Nazwa" becomes "Nazwa", which is then matched against
                 // the column header text.
-                strS = strS.Substring(3, strS.Length - 3).Trim();
+                strHeader = strHeader.Substring(3, strHeader.Length - 3).Trim();
                 foreach (System.Windows.Forms.DataGridColumnStyle dgt in this.myResultGrid.TableStyles[0].GridColumnStyles)
                 {
                     // Only columns with a header text are counted, so the untitled checkbox column
@@ -507,26 +501,26 @@ namespace AnalizaSprzedazy
                     // order of the items under mnUporzadkuj.
                     if (dgt.HeaderText.Length != 0)
                     {
-                        nR++;
-                        if (dgt.HeaderText == strS)
+                        nColumn++;
+                        if (dgt.HeaderText == strHeader)
                         {
                             ((ToolStripMenuItem)sender).Checked = true;
-                            nK = nR;
+                            nSortedColumn = nColumn;
                         }
                     }
                 }
-                // If no header matches, nK stays 0 and that value is passed to the grid.
-                this.myResultGrid.SortedColumn = nK;
+                // If no header matches, nSortedColumn stays 0 and that value is passed to the grid.
+                this.myResultGrid.SortedColumn = nSortedColumn;
             }
             this.myResultGrid.MakeSort();
         }
 
         private void SortChanged(object sender, EventArgs arg)
         {
-            // SortedColumn counts from 1, as in SortList, while nR counts visible menu items from
+            // SortedColumn counts from 1, as in SortList, while nItem counts visible menu items from
             // 0. For example, SortedColumn 3 checks the third available item, Nazwa.
-            int nSC = this.myResultGrid.SortedColumn - 1;
-            int nR = -1;
+            int nSortedItem = this.myResultGrid.SortedColumn - 1;
+            int nItem = -1;
 
             for (int i = 0; i < this.mnUporzadkuj.DropDownItems.Count; i++)
             {
@@ -534,10 +528,10 @@ namespace AnalizaSprzedazy
                 // the mapping for the items after it.
                 if (this.mnUporzadkuj.DropDownItems[i].Available)
                 {
-                    nR++;
+                    nItem++;
                 }
                 ((ToolStripMenuItem)this.mnUporzadkuj.DropDownItems[i]).Checked = false;
-                if (nSC == nR)
+                if (nSortedItem == nItem)
                 {
                     ((ToolStripMenuItem)this.mnUporzadkuj.DropDownItems[i]).Checked = true;
                 }
@@ -937,8 +931,8 @@ namespace AnalizaSprzedazy
             this.Name = "frmKontrahenci";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Lista kontrahentów";
-            this.Load += new System.EventHandler(this.FrmMainLoad);
-            this.ResizeEnd += new System.EventHandler(this.FrmMainResizeEnd);
+            this.Load += new System.EventHandler(this.FrmKontrahenciLoad);
+            this.ResizeEnd += new System.EventHandler(this.FrmKontrahenciResizeEnd);
             this.myMainMenu.ResumeLayout(false);
             this.myMainMenu.PerformLayout();
             this.myToolStrip.ResumeLayout(false);

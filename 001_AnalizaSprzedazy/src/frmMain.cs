@@ -591,7 +591,6 @@ namespace AnalizaSprzedazy {
 		/// </summary>
 		void FrmMainLoad(object sender, System.EventArgs e) {
 			RegistryKey rk = null;
-			Cursor cr = this.Cursor;
 			string regKey = DataInterface.AppRegistryPath + @"\ListaWynikowa";
 			int number = 0;
 
@@ -1328,7 +1327,7 @@ namespace AnalizaSprzedazy {
 				}
 				if(rk != null) {
 					rk.SetValue("State", (int)this.WindowState);
-					if((int)this.WindowState == (int)FormWindowState.Normal) {
+					if(this.WindowState == FormWindowState.Normal) {
 						rk.SetValue("X", this.Left);
 						rk.SetValue("Y", this.Top);
 						rk.SetValue("Width", this.Width);
@@ -1596,7 +1595,7 @@ namespace AnalizaSprzedazy {
 			}
 
 			//Struktura - pomocnicza
-			tableView = (DataView)GetTableStructure();
+			tableView = GetTableStructure();
 
 			//Dynamiczne
 			for(int i = 0; i < m_DynamicColumns; i++) {

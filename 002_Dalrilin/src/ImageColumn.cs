@@ -12,14 +12,11 @@ using Microsoft.Win32;
 namespace Dalrilin
 {
 	/// <summary>
-	/// Class for displaying an image in a DataGridColumStyle
+	/// Class for displaying an image in a DataGridColumnStyle: a read-only column that draws an
+	/// ImageList entry chosen by an integer value, or an image decoded from a byte array.
 	/// </summary>
 	public class ImageColumn : DataGridColumnStyle
 	{
-		/// <summary>
-		/// Read-only column that draws an ImageList entry chosen by an integer value, or an image
-		/// decoded from a byte array.
-		/// </summary>
 		private int MinWidth = 20;
 		public Grid grid;
 		public GridView gridview;
